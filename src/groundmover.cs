@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class groundmover : MonoBehaviour
+{
+    bool start;
+    public float points;
+    public float time;
+    GameObject fortween;
+    GameObject player;
+    float prev;
+
+    public groundmover()
+    {
+    }
+
+    void Start()
+    {
+        player = GameObject.FindGameObjectWithTag("Player");
+        start = false;
+        prev = 1.8f;
+        iTween.MoveTo(gameObject, iTween.Hash("y", points, "time", time, "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear));
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    /// <summary>
+    /// Any contact, not only the player's, parents the player to this platform so it rides along
+    /// with the tween.
+    /// </summary>
+    private void OnCollisionStay()
+    {
+        player.transform.parent = gameObject.transform;
+    }
+
+    /// <summary>
+    /// Any collider leaving this platform unparents the player.
+    /// </summary>
+    private void OnCollisionExit(Collision other)
+    {
+        player.transform.parent = null;
+    }
+}

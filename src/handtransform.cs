@@ -1,0 +1,20 @@
+using UnityEngine;
+public class handtransform : MonoBehaviour
+{
+    public static handtransform inst;
+    public handtransform()
+    {
+    }
+
+    void Awake()
+    {
+        // The most recently woken instance wins, and inst stays null until one has woken.
+        inst = this;
+    }
+    void Start()
+    {
+    }
+    void Update()
+    {
+    }
+}
