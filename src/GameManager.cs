@@ -94,7 +94,8 @@ public class GameManager : MonoBehaviour
         AdsManager.Instance.LoadAllAds();
     }
     /// <summary>
-    /// Returns the shared run state to its starting values: 3 health, gear 1, and all inputs at 0.
+    /// Returns the shared run state to its starting values: 3 health, gear 1, all inputs at 0 and
+    /// the level's full time left.
     /// healthStatus gets a new array, so edits from an earlier run are not carried over.
     /// </summary>
     void ResetValues()
@@ -118,10 +119,15 @@ public class GameManager : MonoBehaviour
         Constants.gearInput = 1;
         Constants.accelInput = 0;
         Constants.healthStatus = new int[] { 3, 4, 6, 7 };
+        Constants.LevelPlayTime = Constants.timePerLevel[Constants.CurrentLevel];
     }
-    // Update is called once per frame
+    // Counts the level's time left down while the level is still running.
     void Update()
     {
+        if (!Constants.isGameOver && !Constants.isParkingComplete)
+        {
+            Constants.LevelPlayTime = Mathf.Max(0f, Constants.LevelPlayTime - Time.deltaTime);
+        }
     }
 
     /// <summary>
@@ -376,6 +382,17 @@ public class GameManager : MonoBehaviour
     {
         Instantiate(Resources.Load("Description"));
     }
+    /// <summary>
+    /// Sent by PlayerController's Player1 and Player2 pickups: the current player is replaced, at
+    /// its pose, by the player prefab of that number.
+    /// </summary>
+    void SwapPlayer(int number)
+    {
+        Transform player = GameObject.FindGameObjectWithTag("Player").transform;
+        Instantiate(Resources.Load("Character/player0" + number), player.position, player.rotation);
+        Destroy(player.gameObject);
+    }
+
     void MyCarGameOver()
     {
         PlayerController.Instance.GameOver();

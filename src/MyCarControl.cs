@@ -14,6 +14,7 @@ public class MyCarControl : MonoBehaviour
     {
 		// Statics outlive scene loads, so the parking count is reset at each level start.
 		Constants.totalParkings = 0;
+        bananaEffect = Resources.Load("Spark") as GameObject;
 
         playerReferencePos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 

@@ -21,7 +21,7 @@ public class PlayerController : MonoBehaviour
     {
         scoreText = GameObject.FindGameObjectWithTag("ScoreText").GetComponent<Text>();
         animator = GetComponent<Animator>();
-        spark = Resources.Load("Spark") as GameObject;
+        bananaEffect = Resources.Load("Spark") as GameObject;
         // Constants is a static class, so its values carry over between level loads. The parking
         // count is reset here for each level.
         Constants.totalParkings = 0;

@@ -65,7 +65,7 @@ public class eaglefly : MonoBehaviour
             move = true;
             fixedjoint.connectedBody = player.GetComponent<Rigidbody>();
 
-            GameObject.FindGameObjectWithTag("GameManager").gameObject.SendMessage("HideEveryThing");
+            GameObject.FindGameObjectWithTag("GameManager").gameObject.SendMessage("HideHudMenu");
             ourinput.left = false;
             ourinput.Right = false;
         }
@@ -79,7 +79,7 @@ public class eaglefly : MonoBehaviour
         // Controls return only once the flight has ended.
         if (!move)
         {
-            GameObject.FindGameObjectWithTag("GameManager").gameObject.SendMessage("ShowEveryThing");
+            GameObject.FindGameObjectWithTag("GameManager").gameObject.SendMessage("ShowHudMenu");
         }
     }
 }

@@ -30,6 +30,9 @@ namespace UnityEngine
 
         public static void Print(string line) { Console.WriteLine(line); }
 
+        /// <summary>The live objects that have no parent, in the order they were made.</summary>
+        public static List<GameObject> Roots() { return live.Where(g => g.transform.parent is null).ToList(); }
+
         public static GameObject RegisterPrefab(string path, Action<GameObject> build)
         {
             return prefabs[path] = new GameObject(path, build);
@@ -45,7 +48,7 @@ namespace UnityEngine
         /// <summary>Empties the scene, the timers and PlayerPrefs, as a fresh start of the player.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in live.Where(g => g.transform.parent is null).ToList()) DestroyNow(g);
+            foreach (GameObject g in Roots()) DestroyNow(g);
             invokes.Clear(); coroutines.Clear(); destroys.Clear(); operations.Clear(); nextFrame.Clear();
             PlayerPrefs.DeleteAll();
             Input.queued.Clear(); Input.NextFrame(); Input.NextFrame();

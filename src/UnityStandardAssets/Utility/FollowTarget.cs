@@ -38,6 +38,7 @@ namespace UnityStandardAssets.Utility
         void StopCamera()
         {
             target = null;
+            enabled = false;
         }
     }
 }
