@@ -72,11 +72,11 @@ public class MyCarControl : MonoBehaviour
             GameObject.FindGameObjectWithTag("MainCamera").SendMessage("StopCamera");
             Invoke("GameOver", 0.01f);
         }
-        if (collider.gameObject.tag == "ParkingLot" && !Constants.isParkingComplete)
+        if (collider.gameObject.tag == "ParkingLot" && !Constants.isParkingComplete && !Constants.isGameOver)
         {
             ParkingComplete();
         }
-        if (collider.gameObject.tag == "AnimTrigger")
+        if (collider.gameObject.tag == "AnimTrigger" && !Constants.isParkingComplete && !Constants.isGameOver)
         {
             // Set at once so sea and parking-lot contacts are ignored during the 3-second wait
             // before the clear menu.
