@@ -49,12 +49,15 @@ public class EventDelegate
 
 public static class Localization
 {
+    static string[] languages;
+
     public static string[] knownLanguages
     {
         get
         {
-            TextAsset dictionary = Resources.Load("Localization") as TextAsset;
-            return dictionary == null ? null : dictionary.text.Split('\n')[0].Trim().Split(',').Skip(1).ToArray();
+            TextAsset dictionary = languages == null ? Resources.Load("Localization") as TextAsset : null;
+            if (dictionary != null) languages = dictionary.text.Split('\n')[0].Trim().Split(',').Skip(1).ToArray();
+            return languages;
         }
     }
 

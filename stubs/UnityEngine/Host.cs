@@ -188,7 +188,7 @@ namespace UnityEngine
             object waitingFor;
 
             internal Timer(MonoBehaviour owner, string method, float wait) { this.owner = owner; this.method = method; this.wait = wait; }
-            internal Timer(MonoBehaviour owner, IEnumerator routine, float wait) { this.owner = owner; this.routine = routine; }
+            internal Timer(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
 
             internal bool Due()
             {

@@ -221,7 +221,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Host.Timer step = new Host.Timer(this, routine, 0f);
+            Host.Timer step = new Host.Timer(this, routine);
             if (step.Advance()) Host.coroutines.Add(step);
             return new Coroutine();
         }
