@@ -62,12 +62,12 @@ public class LevelTests
         // Case 2 places by "CurrentLevel1" and leaves all backdrops; case 3 picks green or snow.
         Play.Start(("CurrentLevel1", 9));
         Constants.scenetoload = 2;
-        Play.Do("click PlayButton PlayButton", "frames 1", "click StartButton StartButton", "frames 8");
+        Play.Enter();
         Near(-4.22f, Play.Player.transform.position.y);
         Assert.All(Backdrops, tag => Assert.True(Shown(tag)));
         Play.Start(("CurrentLevel1", 9));
         Constants.scenetoload = 3;
-        Play.Do("click PlayButton PlayButton", "frames 1", "click StartButton StartButton", "frames 8");
+        Play.Enter();
         Near(0f, Play.Player.transform.position.y);
         Assert.True(Shown("bgnight"));
         Assert.Single(new[] { "bggreen", "bgsnow" }, Shown);
@@ -76,7 +76,7 @@ public class LevelTests
         Constants.modeSpecificCharacterSelection = true;
         Constants.CurrentMode = 0;
         Constants.CurrentCharacter = 2;
-        Play.Do("click PlayButton PlayButton", "frames 1", "click StartButton StartButton", "frames 8");
+        Play.Enter();
         Assert.Contains("[prefab] Character/player02", Play.Printed);
         Assert.NotNull(Play.Player.GetComponent<MyCarControl>());
     }
@@ -182,7 +182,8 @@ public class LevelTests
     {
         Play.Start();
         Constants.CurrentCharacter = 2;
-        Play.Do("click PlayButton PlayButton", "frames 1", "click StartButton StartButton", "frames 8", "touch Banana");
+        Play.Enter();
+        Play.Do("touch Banana");
         Assert.Contains("[prefab] Spark", Play.Printed);
         Play.Do("touch Sea", "frames 2");
         Vector3 camera = Play.Find("MainCamera").transform.position;

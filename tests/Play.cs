@@ -24,10 +24,16 @@ static class Play
         Do("frames 1");
     }
 
-    /// <summary>From the main menu through level selection and loading into the level scene.</summary>
+    /// <summary>A fresh start, then on into the level scene.</summary>
     public static void ToLevel(params (string key, int value)[] saved)
     {
         Start(saved);
+        Enter();
+    }
+
+    /// <summary>From the main menu through level selection and loading into the level scene.</summary>
+    public static void Enter()
+    {
         Do("click PlayButton PlayButton", "frames 1", "click StartButton StartButton", "frames 8");
     }
 

@@ -131,7 +131,7 @@ namespace UnityEngine
             if (c is MonoBehaviour mb)
             {
                 Host.behaviours.Add(mb);
-                if (Host.building == 0 && Host.live.Contains(this) && activeInHierarchy) Host.Awaken(mb);
+                if (Host.building == 0 && path == null && !destroyed && activeInHierarchy) Host.Awaken(mb);
             }
             return c;
         }
