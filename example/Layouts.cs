@@ -20,7 +20,7 @@ public static class Layouts
         if (registered) return;
         registered = true;
         Host.RegisterScene(0, MenuScene);
-        for (int scene = 1; scene <= 3; scene++) Host.RegisterScene(scene, LevelScene);
+        Host.RegisterScene(1, LevelScene);
 
         Host.RegisterPrefab("Menu/MainMenu", MainMenu);
         Host.RegisterPrefab("Manager/AdsManager", g => Tagged<AdsManager>(g, "AdsManager"));

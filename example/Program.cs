@@ -20,7 +20,12 @@ public static class Program
     {
         Start();
         string line;
-        while (!Host.quit && (line = Console.ReadLine()) != null) Run(line);
+        while (!Host.quit && (line = Console.ReadLine()) != null)
+        {
+            // A typo, an unknown key or a bad number is told, and the session goes on.
+            try { Run(line); }
+            catch (Exception e) when (e is ArgumentException || e is FormatException) { Console.WriteLine(e.Message); }
+        }
     }
 
     /// <summary>A fresh start: the world and PlayerPrefs emptied, then scene 0 loaded.</summary>

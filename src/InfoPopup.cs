@@ -16,11 +16,13 @@ public class InfoPopup : MonoBehaviour
         DontDestroyOnLoad(gameObject);
     }
 
-    // The message stays for showTime and then fades out over fadeTime.
+    // The message is hidden after showTime + fadeTime, with no fade; a new message starts that time
+    // again.
     public void ShowMessage(string message, float showTime, float fadeTime)
     {
         messageText.text = message;
         messageText.gameObject.SetActive(true);
+        CancelInvoke("HideMessage");
         Invoke("HideMessage", showTime + fadeTime);
     }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GooglePlayGames;
 using Heyzap;
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,24 +52,11 @@ public class LevelTests
     }
 
     [Fact]
-    public void LevelStart_PosesAndBackdropsBySceneCase_AndPlayerPrefabPaths()
+    public void LevelStart_PosesByLevel_AndPlayerPrefabPaths()
     {
         Play.ToLevel(("UnlockLevels", 19), ("CurrentLevel", 17));
         Near(0.02731514f, Play.Player.transform.position.x);
         Near(2f, Play.Player.transform.position.y);
-
-        // Case 2 places by "CurrentLevel1" and leaves all backdrops; case 3 picks green or snow.
-        Play.Start(("CurrentLevel1", 9));
-        Constants.scenetoload = 2;
-        Play.Enter();
-        Near(-4.22f, Play.Player.transform.position.y);
-        Assert.All(Backdrops, tag => Assert.True(Shown(tag)));
-        Play.Start(("CurrentLevel1", 9));
-        Constants.scenetoload = 3;
-        Play.Enter();
-        Near(0f, Play.Player.transform.position.y);
-        Assert.True(Shown("bgnight"));
-        Assert.Single(new[] { "bggreen", "bgsnow" }, Shown);
 
         Play.Start();
         Constants.modeSpecificCharacterSelection = true;
@@ -175,6 +161,7 @@ public class LevelTests
         Assert.True(Play.Get<Rigidbody>("Tile").isKinematic);
         Play.Do("frames 10");
         Assert.False(Play.Get<Rigidbody>("Tile").isKinematic);
+
     }
 
     [Fact]
@@ -223,8 +210,8 @@ public class LevelTests
         Assert.Equal(600, PlayerPrefsManager.AvailableCredit);
         Assert.Equal(1, PlayerPrefsManager.GetUnlockLevels());
         Assert.Equal(5, PlayerPrefsManager.GameProgress);
-        Assert.Equal((GPGSIds.leaderboard_high_score, 10000L), PlayGamesPlatform.Instance.scores.Single());
-        Assert.Empty(PlayGamesPlatform.Instance.achievements);
+        Assert.Equal(new[] { "10000 on " + GPGSIds.leaderboard_high_score }, Play.Lines("[play games] score "));
+        Assert.Empty(Play.Lines("[play games] achievement "));
         Assert.Equal(3, PlayerPrefsManager.GetLevelStars(0));
         Assert.Null(Play.Find("HUD"));
     }
@@ -236,12 +223,12 @@ public class LevelTests
         Play.Do("frames 200", "touch ParkingLot", "frames 1");
         Assert.Equal(3, PlayerPrefsManager.GetUnlockLevels());
         Assert.Equal(0, PlayerPrefsManager.GameProgress);
-        Assert.Empty(PlayGamesPlatform.Instance.scores);
+        Assert.Empty(Play.Lines("[play games] score "));
 
         Play.ToLevel(("UnlockLevels", 8), ("CurrentLevel", 8), ("CurrentMode", 2));
         Play.Do("frames 200", "touch ParkingLot", "frames 1");
         Assert.Equal(9, PlayerPrefsManager.GetUnlockLevels());
-        Assert.Equal(GPGSIds.achievement_jungle_mode_master, PlayGamesPlatform.Instance.achievements.Single());
+        Assert.Equal(new[] { GPGSIds.achievement_jungle_mode_master }, Play.Lines("[play games] achievement "));
     }
 
     [Fact]

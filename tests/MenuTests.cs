@@ -1,6 +1,5 @@
 using System.Linq;
 using Facebook.Unity;
-using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -147,7 +146,7 @@ public class MenuTests
         Assert.False(games.IsloggedIn());
         Play.Do("frames 15");
         Assert.True(games.IsloggedIn());
-        Assert.Empty(PlayGamesPlatform.Instance.achievements);
+        Assert.Empty(Play.Lines("[play games] achievement "));
 
         games.UpdateCharactoerAchivements("Kong Chino");
         games.UpdateCharactoerAchivements("kong chino");
@@ -156,12 +155,12 @@ public class MenuTests
         games.UpdateLevelsAchivements(1);
         games.UpdateLeaderboardScore(300);
         Assert.Equal(new[] { GPGSIds.achievement_kong_chino_unlocked, GPGSIds.achievement_jungle_mode_unlocked,
-            GPGSIds.achievement_super_mode_king }, PlayGamesPlatform.Instance.achievements);
-        Assert.Equal((GPGSIds.leaderboard_high_score, 300L), PlayGamesPlatform.Instance.scores.Single());
+            GPGSIds.achievement_super_mode_king }, Play.Lines("[play games] achievement "));
+        Assert.Equal(new[] { "300 on " + GPGSIds.leaderboard_high_score }, Play.Lines("[play games] score "));
 
         games.SignOut();
         games.UpdateCharactoerAchivements("Ashley");
-        Assert.Equal(3, PlayGamesPlatform.Instance.achievements.Count);
+        Assert.Equal(3, Play.Lines("[play games] achievement ").Length);
     }
 
     [Fact]
@@ -236,6 +235,11 @@ public class MenuTests
         Play.Do("click 3 LevelButton");
         Assert.Equal(2, Constants.CurrentLevel);
         Assert.Equal("Level Locked!", Play.Text("Message"));
+        // A second message a second later stays up its full 1.3 s.
+        Play.Do("frames 60", "click 4 LevelButton", "frames 70");
+        Assert.NotNull(Play.Find("Message"));
+        Play.Do("frames 10");
+        Assert.Null(Play.Find("Message"));
 
         Play.Do("click BackButton BackButton", "frames 1");
         Assert.NotNull(Play.Find("MainMenu(Clone)"));

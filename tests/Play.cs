@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -43,6 +44,12 @@ static class Play
     }
 
     public static string Printed { get { return screen.ToString(); } }
+
+    /// <summary>The printed lines that begin with the prefix, less the prefix.</summary>
+    public static string[] Lines(string prefix)
+    {
+        return Printed.Split(System.Environment.NewLine).Where(l => l.StartsWith(prefix)).Select(l => l.Substring(prefix.Length)).ToArray();
+    }
 
     public static int Count(string text)
     {

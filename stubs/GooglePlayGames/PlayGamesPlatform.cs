@@ -1,8 +1,7 @@
 // Stand-in for Google Play Games (a sign-in service, not rebuilt): Activate makes it Social.Active;
-// Authenticate signs the local user in and calls back; achievements and scores are recorded and
-// printed, with success only while signed in.
+// Authenticate signs the local user in and calls back; achievements and scores are printed, with
+// success only while signed in.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -30,9 +29,6 @@ namespace GooglePlayGames
         static PlayGamesPlatform() { Host.Resetting += () => { instance = null; Social.Active = null; }; }
 
         readonly LocalUser user = new LocalUser();
-        /// <summary>What was reported while signed in: achievement ids, and scores by board.</summary>
-        public readonly List<string> achievements = new List<string>();
-        public readonly List<(string board, long score)> scores = new List<(string, long)>();
 
         public static void InitializeInstance(PlayGamesClientConfiguration configuration) { instance = new PlayGamesPlatform(); }
 
@@ -58,7 +54,6 @@ namespace GooglePlayGames
         {
             if (user.authenticated)
             {
-                achievements.Add(achievementID);
                 Host.Print("[play games] achievement " + achievementID);
             }
             callback(user.authenticated);
@@ -68,7 +63,6 @@ namespace GooglePlayGames
         {
             if (user.authenticated)
             {
-                scores.Add((board, score));
                 Host.Print("[play games] score " + score + " on " + board);
             }
             callback(user.authenticated);

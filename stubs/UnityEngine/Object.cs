@@ -196,11 +196,8 @@ namespace UnityEngine
         internal GameObject go;
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
+        public string tag { get { return go.tag; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -213,6 +210,7 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Timer(this, methodName, time)); }
+        public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(t => t.owner == this && t.method == methodName); }
 
         public Coroutine StartCoroutine(string methodName)
         {

@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum LoopType { none, loop, pingPong }
+    public enum LoopType { none, pingPong }
     public enum EaseType { linear, easeInOutQuad, easeInOutBack }
 
     Hashtable args;
@@ -63,7 +63,7 @@ public class iTween : MonoBehaviour
         if (p < 1f) return;
         elapsed = 0f;
         if (loopType == LoopType.pingPong) forward = !forward;
-        else if (loopType == LoopType.none) Destroy(this);
+        else Destroy(this);
     }
 
     float Ease(float p)
