@@ -38,6 +38,7 @@ public class boatmove : MonoBehaviour {
         if(other.gameObject.tag == "Player")
         {
             // Parenting carries the player with the boat.
+            player = other.gameObject;
             player.transform.parent = gameObject.transform;
         }
     }

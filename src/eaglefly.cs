@@ -63,6 +63,7 @@ public class eaglefly : MonoBehaviour
         if (other.gameObject.tag == "Player" && !move)
         {
             move = true;
+            player = other.gameObject;
             fixedjoint.connectedBody = player.GetComponent<Rigidbody>();
 
             GameObject.FindGameObjectWithTag("GameManager").gameObject.SendMessage("HideHudMenu");

@@ -19,6 +19,7 @@ public class eaglepos : MonoBehaviour
         // Tracks the hand only during flight.
         if (eaglefly.move)
         {
+            hand = handtransform.inst.transform;
             // The eagle sits 0.5 units right of the hand and 0.2 below it.
             transform.position = new Vector3(hand.position.x + 0.5f, hand.position.y - 0.2f, hand.position.z);
             

@@ -32,6 +32,7 @@ public class groundmover : MonoBehaviour
     /// </summary>
     private void OnCollisionStay()
     {
+        player = GameObject.FindGameObjectWithTag("Player");
         player.transform.parent = gameObject.transform;
     }
 

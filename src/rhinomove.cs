@@ -40,6 +40,7 @@ public class rhinomove : MonoBehaviour
 		}
 		if(other.gameObject.tag=="Player")
 		{
+			player=other.gameObject;
 			player.transform.parent=gameObject.transform;
 		}
 

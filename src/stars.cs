@@ -25,6 +25,7 @@ public class stars : MonoBehaviour
 				// iTween MoveTo's "y" is a world position, not an offset.
 				iTween.MoveTo(gameObject,iTween.Hash("y",Distance,"time",Speed,"loopType","once","easeType","easeInOutQuad"));
 				Invoke("Enablethis",2f);
+				myaudio=other.gameObject.GetComponent<AudioSource>();
 				myaudio.Play();
 				once=false;
 		}

@@ -136,7 +136,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Riding_CrocoPlatformRhinoBoatCarry_AndTilesFallAfterTheirDelay()
+    public void Riding_CrocoPlatformRhinoBoatCarry_TilesFallAfterTheirDelay_AndASwappedPlayerRides()
     {
         Play.ToLevel();
         Play.Do("hit Croco");
@@ -162,6 +162,22 @@ public class LevelTests
         Play.Do("frames 10");
         Assert.False(Play.Get<Rigidbody>("Tile").isKinematic);
 
+        // After a swap the carriers, the eagle and the star take the new player.
+        Play.ToLevel();
+        Play.Do("touch Player1", "frames 2");
+        foreach (string carrier in new[] { "touch Rhino", "hit Boat", "hit Ground" })
+        {
+            string name = carrier.Split(' ')[1];
+            Play.Do(carrier);
+            Assert.Equal(name, Play.Player.transform.parent.name);
+            Play.Do("leave " + name);
+            Assert.Null(Play.Player.transform.parent);
+        }
+        Play.Player.transform.position = new Vector3(50f, 1f, 0f);
+        Play.Do("touch Eagle", "touch RisingStar", "frames 1");
+        Assert.Same(Play.Player.GetComponent<Rigidbody>(), Play.Get<FixedJoint>("Eagle").connectedBody);
+        Near(Play.Find("Hand").transform.position.x + 0.5f, Play.Find("EagleBody").transform.position.x);
+        Assert.True(Play.Player.GetComponent<AudioSource>().isPlaying);
     }
 
     [Fact]
