@@ -253,6 +253,8 @@ public static class Layouts
         lamps.light1 = Add(lamps.gameObject, "Light1", typeof(Light));
         lamps.light2 = Add(lamps.gameObject, "Light2", typeof(Light));
         Thing(root, "RisingStar", "Untagged", typeof(stars), typeof(followplayer)).GetComponent<followplayer>().enabled = false;
+        // A second rope, to go from rope to rope.
+        Thing(root, "Rope2", "rope", typeof(Rigidbody));
     }
 
     static void Player(GameObject root, bool car)

@@ -6,7 +6,7 @@ using System;
 
 /// <summary>
 /// Facebook login, sharing and the one-time share bonus. Kept across scene loads; only the first
-/// instance becomes instance.
+/// instance stays, later copies are destroyed.
 /// </summary>
 public class FacebookManager : MonoBehaviour
 {
@@ -21,6 +21,10 @@ public class FacebookManager : MonoBehaviour
         if (instance == null)
         {
             instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
         }
         if (!FB.IsInitialized)
         {
@@ -109,14 +113,14 @@ public class FacebookManager : MonoBehaviour
         {
             Debug.LogError("ShareLink Error: " + result.Error);
         }
-        else if (!String.IsNullOrEmpty(result.PostId))
-        {
-            // Print post identifier of the shared content
-            Debug.LogError(result.PostId);
-        }
         else
         {
-            // Share succeeded without postID
+            if (!String.IsNullOrEmpty(result.PostId))
+            {
+                // Print post identifier of the shared content
+                Debug.LogError(result.PostId);
+            }
+            // Share succeeded, with or without postID
             if (PlayerPrefsManager.FacebookShareDone)
             {
                 PlayerPrefsManager.AddCredit(2000);

@@ -22,10 +22,9 @@ public class MainMenuHandler : MonoBehaviour
     public int rateUsManagerShowingLevel = 2;
 
     /// <summary>
-    /// Static, so the open or closed state outlives this menu object; a new menu instance may start
-    /// with the flag true while its buttons show their scene defaults.
+    /// Each menu instance starts closed, as its buttons do.
     /// </summary>
-    private static bool DropDownOpen = false;
+    private bool DropDownOpen = false;
 
     void Start()
     {

@@ -98,7 +98,7 @@ public class MyCarControl : MonoBehaviour
     {
         if (collision.gameObject.tag == "croco")
         {
-            Transform targetObj = GameObject.FindGameObjectWithTag("croco").transform;
+            Transform targetObj = collision.transform;
             gameObject.transform.parent = targetObj;
             Debug.Log("crocotransform" + targetObj.name);
         }

@@ -6,7 +6,7 @@ using UnityEngine.SocialPlatforms.GameCenter;
 
 /// <summary>
 /// Google Play Games sign-in, achievements and leaderboard. Kept across scene loads; only the first
-/// instance becomes instance.
+/// instance stays, later copies are destroyed.
 /// </summary>
 public class PlayGamesManager : MonoBehaviour
 {
@@ -20,6 +20,10 @@ public class PlayGamesManager : MonoBehaviour
         if (instance == null)
         {
             instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
         }
     }
 

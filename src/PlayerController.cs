@@ -158,7 +158,7 @@ public class PlayerController : MonoBehaviour
     {
         if (collision.gameObject.tag == "croco")
         {
-            Transform t = GameObject.FindGameObjectWithTag("croco").transform;
+            Transform t = collision.transform;
             // Parenting to the croco makes it carry the player.
             this.gameObject.transform.parent = (t) as Transform;
             Debug.Log("crocotransform" + t.name);

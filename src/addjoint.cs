@@ -28,9 +28,9 @@ public class addjoint : MonoBehaviour {
         //destroy the hinge, with DestroyHinge
         if (once == false && destroy == false)
         {
-            // Runs while a hinge is held but not released, so the grip ends two seconds after it
-            // starts.
+            // Queues one release per grab, so the grip ends two seconds after it starts.
             Invoke("DestroyHinge", 2);
+            destroy = true;
         }
     }
 
@@ -67,7 +67,7 @@ public class addjoint : MonoBehaviour {
         // Removes the grabbed rope object so it cannot be caught again.
         Destroy(myother.gameObject);
         once = true;
-        destroy = true;
+        destroy = false;
     }
 
 }

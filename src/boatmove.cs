@@ -45,6 +45,7 @@ public class boatmove : MonoBehaviour {
 
     void OnCollisionExit(Collision other)
     {
+        if(other.gameObject.tag == "Player")
         player.transform.parent = null;
     }
 }

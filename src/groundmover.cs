@@ -27,20 +27,25 @@ public class groundmover : MonoBehaviour
     }
 
     /// <summary>
-    /// Any contact, not only the player's, parents the player to this platform so it rides along
-    /// with the tween.
+    /// The player's contact parents the player to this platform so it rides along with the tween.
     /// </summary>
-    private void OnCollisionStay()
+    private void OnCollisionStay(Collision other)
     {
-        player = GameObject.FindGameObjectWithTag("Player");
-        player.transform.parent = gameObject.transform;
+        if (other.gameObject.tag == "Player")
+        {
+            player = GameObject.FindGameObjectWithTag("Player");
+            player.transform.parent = gameObject.transform;
+        }
     }
 
     /// <summary>
-    /// Any collider leaving this platform unparents the player.
+    /// The player leaving this platform unparents the player.
     /// </summary>
     private void OnCollisionExit(Collision other)
     {
-        player.transform.parent = null;
+        if (other.gameObject.tag == "Player")
+        {
+            player.transform.parent = null;
+        }
     }
 }

@@ -47,6 +47,7 @@ public class rhinomove : MonoBehaviour
 	}
 	void OnTriggerExit(Collider other)
 	{
+		if(other.gameObject.tag=="Player")
 		player.transform.parent=null;
 	}
 }

@@ -162,13 +162,18 @@ public class LevelTests
         Play.Do("frames 10");
         Assert.False(Play.Get<Rigidbody>("Tile").isKinematic);
 
-        // After a swap the carriers, the eagle and the star take the new player.
+        // After a swap the carriers, the eagle and the star take the new player; another
+        // collider's contact neither carries nor drops the player.
         Play.ToLevel();
+        Collider log = Play.Get<Collider>("Log");
+        Play.Find("Ground").SendMessage("OnCollisionStay", new Collision(log));
+        Assert.Null(Play.Player.transform.parent);
         Play.Do("touch Player1", "frames 2");
         foreach (string carrier in new[] { "touch Rhino", "hit Boat", "hit Ground" })
         {
             string name = carrier.Split(' ')[1];
             Play.Do(carrier);
+            Play.Find(name).SendMessage(name == "Rhino" ? "OnTriggerExit" : "OnCollisionExit", name == "Rhino" ? log : new Collision(log));
             Assert.Equal(name, Play.Player.transform.parent.name);
             Play.Do("leave " + name);
             Assert.Null(Play.Player.transform.parent);
@@ -371,9 +376,15 @@ public class LevelTests
         HingeJoint hinge = Play.Player.GetComponent<HingeJoint>();
         Assert.Same(Play.Get<Rigidbody>("Rope"), hinge.connectedBody);
         Assert.True(hinge.useLimits);
-        Play.Do("frames 130");
+        Play.Do("frames 125");
         Assert.Null(Play.Player.GetComponent<HingeJoint>());
         Assert.Null(Play.Find("Rope"));
+        // The next rope is held its own two seconds.
+        Play.Do("touch Rope2", "frames 60");
+        Assert.Same(Play.Get<Rigidbody>("Rope2"), Play.Player.GetComponent<HingeJoint>().connectedBody);
+        Play.Do("frames 65");
+        Assert.Null(Play.Player.GetComponent<HingeJoint>());
+        Assert.Null(Play.Find("Rope2"));
 
         Play.Do("touch DiveArea");
         Assert.True(Constants.diveCollider);
@@ -433,6 +444,13 @@ public class LevelTests
         Play.Player.transform.position = new Vector3(9f, 1f, 0f);
         Play.Do("frames 1");
         Assert.Equal(5f, Play.Find("MainCamera").transform.position.x);
+
+        // With no player the camera stays.
+        Play.ToLevel();
+        camera = Play.Find("MainCamera").transform.position;
+        UnityEngine.Object.Destroy(Play.Player);
+        Play.Do("frames 2");
+        Assert.Equal(camera, Play.Find("MainCamera").transform.position);
     }
 
     [Fact]

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,8 +15,6 @@ static class Play
     {
         screen = new StringWriter();
         System.Console.SetOut(screen);
-        // A new process starts with the drop-down closed.
-        typeof(MainMenuHandler).GetField("DropDownOpen", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         Constants.CurrentCharacter = 0;
         Constants.modeSpecificCharacterSelection = false;
         Program.Start();

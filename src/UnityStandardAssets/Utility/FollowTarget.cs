@@ -19,13 +19,16 @@ namespace UnityStandardAssets.Utility
         
         /// <summary>
         /// Runs after every Update, so the camera uses the player's position from this frame. A
-        /// missing target is looked up again by the Player tag on every frame.
+        /// missing target is looked up again by the Player tag on every frame; with no player the
+        /// camera stays where it is.
         /// </summary>
         void LateUpdate()
         {
             if (!target)
             {
-                target = GameObject.FindGameObjectWithTag("Player").transform;
+                GameObject player = GameObject.FindGameObjectWithTag("Player");
+                if (!player) return;
+                target = player.transform;
             }
             transform.position = target.position + offset;
         }
