@@ -33,7 +33,7 @@ public class groundmover : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            player = GameObject.FindGameObjectWithTag("Player");
+            player = other.gameObject;
             player.transform.parent = gameObject.transform;
         }
     }
