@@ -119,8 +119,8 @@ public class MyCarControl : MonoBehaviour
 
     void OnCollisionExit(Collision other)
     {
-        // Leaving any collision unparents the player, not only leaving a platform.
-        transform.parent = null;
+        // Leaving the object that carries the player unparents it.
+        if (other.transform == transform.parent) transform.parent = null;
     }
 
     public void ParkingComplete()

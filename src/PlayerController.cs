@@ -182,9 +182,8 @@ public class PlayerController : MonoBehaviour
 
     void OnCollisionExit(Collision other)
     {
-        // Leaving any collision clears the parent, even when it was a different object that set
-        // it.
-        transform.parent = null;
+        // Leaving the object that carries the player clears the parent.
+        if (other.transform == transform.parent) transform.parent = null;
     }
 
     public void ParkingComplete()

@@ -139,7 +139,7 @@ public class LevelTests
     public void Riding_CrocoPlatformRhinoBoatCarry_TilesFallAfterTheirDelay_AndASwappedPlayerRides()
     {
         Play.ToLevel();
-        Play.Do("hit Croco");
+        Play.Do("hit Croco", "hit Log", "leave Log");
         Assert.Equal("Croco", Play.Player.transform.parent.name);
         Play.Do("leave Croco", "hit Platform");
         Assert.Equal("Platform", Play.Player.transform.parent.name);
@@ -193,6 +193,8 @@ public class LevelTests
         Play.Enter();
         Play.Do("touch Banana");
         Assert.Contains("[prefab] Spark", Play.Printed);
+        Play.Do("hit Croco", "hit Log", "leave Log");
+        Assert.Equal("Croco", Play.Player.transform.parent.name);
         Play.Do("touch Sea", "frames 2");
         Vector3 camera = Play.Find("MainCamera").transform.position;
         Play.Player.transform.position = new Vector3(20f, -5f, 0f);
