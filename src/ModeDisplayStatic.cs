@@ -30,7 +30,7 @@ public class ModeDisplayStatic : MonoBehaviour
         }
 
         Desc = GameObject.Find("ModeDescription").GetComponent<Text>();
-        Desc.text = descList[Constants.CurrentMode].ToString();
+        Desc.text = descList[Constants.CurrentMode];
     }
 
     // Update is called once per frame
@@ -50,7 +50,7 @@ public class ModeDisplayStatic : MonoBehaviour
         {
             Constants.CurrentMode = 0;
         }
-        Desc.text = descList[Constants.CurrentMode].ToString();
+        Desc.text = descList[Constants.CurrentMode];
         modeList[Constants.CurrentMode].GetComponent<Image>().enabled = true;
 
         ModeSelection.Instance.UpdateModeValues();
@@ -66,7 +66,7 @@ public class ModeDisplayStatic : MonoBehaviour
         {
             Constants.CurrentMode = modeList.Length - 1;
         }
-        Desc.text = descList[Constants.CurrentMode].ToString();
+        Desc.text = descList[Constants.CurrentMode];
         modeList[Constants.CurrentMode].GetComponent<Image>().enabled = true;
 
         // Notifies the mode selection screen after every change.

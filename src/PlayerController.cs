@@ -160,7 +160,7 @@ public class PlayerController : MonoBehaviour
         {
             Transform t = collision.transform;
             // Parenting to the croco makes it carry the player.
-            this.gameObject.transform.parent = (t) as Transform;
+            this.gameObject.transform.parent = t;
             Debug.Log("crocotransform" + t.name);
         }
     }

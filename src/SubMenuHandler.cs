@@ -46,10 +46,10 @@ public class SubMenuHandler : MonoBehaviour
         else if (transform.tag == "GameOverMenu")
         {
             AudioManager.Instance.playSFX("LevelFailedSfx");
-            Image temp = DescriptionObject.GetComponent<Image>();
+            Image descriptionImage = DescriptionObject.GetComponent<Image>();
             // gameOverReason indexes this array and must lie within its length.
-            temp.sprite = LevelFailedDescriptionSprites[Constants.gameOverReason];
-            temp.SetNativeSize();
+            descriptionImage.sprite = LevelFailedDescriptionSprites[Constants.gameOverReason];
+            descriptionImage.SetNativeSize();
             BonusCollectedText.text = "Bonus Collected: " + Constants.Score + "$";
             PlayerPrefsManager.AddCredit(Constants.Score);
         }
