@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class HudMenuHandler : MonoBehaviour {
 
-	public HudMenuHandler () {
-		
-	}
-
     /// <summary>
     /// Time.timeScale remains 0 until something restores it. Physics, scaled-time tweens and
     /// deltaTime motion stay frozen meanwhile.

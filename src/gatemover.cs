@@ -8,10 +8,6 @@ public class gatemover : MonoBehaviour
     GameObject fortween;
     float prev;
 
-    public gatemover()
-    {
-    }
-
     void Start()
     {
         start = false;

@@ -9,10 +9,6 @@ public class groundmover : MonoBehaviour
     GameObject player;
     float prev;
 
-    public groundmover()
-    {
-    }
-
     void Start()
     {
         player = GameObject.FindGameObjectWithTag("Player");

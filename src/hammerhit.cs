@@ -5,10 +5,6 @@ public class hammerhit : MonoBehaviour
     public float points;
     public float time;
 
-    public hammerhit()
-    {
-    }
-
     void Start()
     {
         // RotateBy measures y in full turns, so points 0.25 swings the object 90° and then back,

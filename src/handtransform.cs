@@ -2,9 +2,6 @@ using UnityEngine;
 public class handtransform : MonoBehaviour
 {
     public static handtransform inst;
-    public handtransform()
-    {
-    }
 
     void Awake()
     {

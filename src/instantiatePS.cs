@@ -3,9 +3,6 @@ using UnityEngine;
 public class instantiatePS : MonoBehaviour
 {
     public GameObject explopos;
-    public instantiatePS()
-    {
-    }
 
     // Use this for initialization
     void Start()
