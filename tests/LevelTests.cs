@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.Utility;
 using Xunit;
 
-/// <summary>Jobs 10 to 19 and 23 to 26: a level from its start to its end menus.</summary>
+/// <summary>A level from its start to its end menus.</summary>
 public class LevelTests
 {
     static readonly string[] Backdrops = { "bggreen", "bgsnow", "bgnight" };

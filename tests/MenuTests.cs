@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 9 and 20 to 22: the start, the main menu, level selection and the managers.</summary>
+/// <summary>The start, the main menu, level selection and the managers.</summary>
 public class MenuTests
 {
     static int Tagged(string tag)
